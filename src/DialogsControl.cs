@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class DialogsControl : MonoBehaviour {
+	public static bool dialogActive;
+}
