@@ -304,7 +304,7 @@ public class ShareScreen : MonoBehaviour
 		if(PlayerPrefs.HasKey("ImaFacebook"))
 		{
 			numberOfActiveButtons += 1;
-			Buttons[1].gameObject.SetActive(false);
+			Buttons[1].gameObject.SetActive(true);
 		}
 		else
 		{
@@ -313,7 +313,7 @@ public class ShareScreen : MonoBehaviour
 		if(PlayerPrefs.HasKey("ImaTwitter"))
 		{
 			numberOfActiveButtons += 1;
-			Buttons[2].gameObject.SetActive(false);
+			Buttons[2].gameObject.SetActive(true);
 		}
 		else
 		{
@@ -322,7 +322,7 @@ public class ShareScreen : MonoBehaviour
 		if(PlayerPrefs.HasKey("ImaInstagram"))
 		{
 			numberOfActiveButtons += 1;
-			Buttons[3].gameObject.SetActive(false);
+			Buttons[3].gameObject.SetActive(true);
 		}
 		else
 		{

@@ -73,6 +73,13 @@ public class Poslovi : IDisposable {
 	}
 
 	[Fact]
+	public void ASetNetworkJoinsTheRowAndShares() {
+		PlayerPrefs.SetInt("ImaTwitter", 1);
+		Assert.Contains("SaveShareButton (-3.33, -1.25, 0.00)\nTwitterShareButton (-0.00, -1.25, 0.00)\nVKShareButton (3.33, -1.25, 0.00)\n", Run("open"));
+		Assert.Contains("TwitterImageShare", Run("escape", "click TwitterShareButton"));
+	}
+
+	[Fact]
 	public void APressReleasedOnAnotherButtonOnlyAnimates() {
 		Run("open", "escape");
 		Animator vk = GameObject.Find("VKShareButton").GetComponent<Animator>();
