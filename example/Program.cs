@@ -80,9 +80,10 @@ public static class Scena {
 		ScreensControl sc = GameObject.Find("Screens").GetComponent<ScreensControl>();
 		if (line == "open") {
 			sc.EnableScreen(2);
-			Texture t = sc.screens[2].GetComponent<ShareScreen>().sharePlaneMat.mainTexture;
+			ShareScreen share = sc.screens[2].GetComponent<ShareScreen>();
+			Texture t = share.sharePlaneMat.mainTexture;
 			Console.WriteLine(t == null ? "picture none" : "picture " + t.width + "x" + t.height);
-			foreach (string n in red.Where(n => GameObject.Find(n) != null)) Console.WriteLine(n + " " + GameObject.Find(n).transform.position);
+			foreach (Transform b in share.Buttons.Where(b => b.gameObject.activeInHierarchy)) Console.WriteLine(b.name + " " + b.position);
 		} else if (w[0] == "click" && w.Length == 2) {
 			Mis(w[1], true);
 			Mis(w[1], false);
