@@ -34,14 +34,11 @@ public class DugmeSoba : MonoBehaviour {
 		if(energijaText.text!=pom.ToString()+"%"){
 			energijaText.text=pom.ToString()+"%";
 		}
-        Vector3 vm = new Vector3();
-
         float yVec= 0.00768f * prog - 0.836f;
 
 		bojaProgress1.color = gradColor.Evaluate(prog/100);
         bojaProgress2.color = gradColor.Evaluate(prog / 100);
         // Marker y runs from about -0.768 at 0% to about 0 at 100%.
-        vm = new Vector3(0, yVec + 0.06807563f,0);
-        progressGame.localPosition =vm;
+        progressGame.localPosition = new Vector3(0, yVec + 0.06807563f,0);
     }
 }

@@ -145,8 +145,7 @@ public class ShareScreen : MonoBehaviour
 		else if(boxName=="HomeButton")
 		{
 			// Reloading the active scene restarts the game from its first screen.
-			Scene scene = SceneManager.GetActiveScene();
-			SceneManager.LoadScene(scene.name);
+			SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 		}
 		else if(boxName=="FaceShareButton")
 		{
@@ -244,13 +243,12 @@ public class ShareScreen : MonoBehaviour
 		// path.
 		if(!System.IO.File.Exists(konacna))
 			System.IO.File.Copy(putanjaPrikazane,konacna);	
-		string putanjaZaSerovanje = putanjaPrikazane;		
 		// Waits half a second after the copy before calling share.
 		yield return new WaitForSeconds(0.5f);
 		
 		if (com != null)
 		{
-			com.InstagramImageShare(putanjaZaSerovanje);
+			com.InstagramImageShare(putanjaPrikazane);
 		}
 	}
 	
@@ -292,10 +290,9 @@ public class ShareScreen : MonoBehaviour
 			// Every button is first moved to the shared row at y = -1.25. SetUpButtons then sets
 			// only x.
 			Buttons[i].position=new Vector3(0, -1.25f,0);
-			GameObject btn=Buttons[i].gameObject;
 			if(Buttons[i].gameObject.name.Equals("DefaultShareButton"))
 			{
-				btn.SetActive(false);
+				Buttons[i].gameObject.SetActive(false);
 			}
 		}
 
