@@ -259,27 +259,27 @@ public class ShareScreen : MonoBehaviour
 	/// </summary>
 	void SetUpButtons()
 	{
-		float differenciaYPosition = 0;
-		float startingYPosition = 0;
-		float dist;
+		float differenciaXPosition = 0;
+		float startingXPosition = 0;
+		float endingXPosition;
 		
 		if(Screen.width>Screen.height)
 		{
-			startingYPosition = HudCamera.ScreenToWorldPoint(new Vector3 (Screen.width/2-Screen.height/2, 0, 0)).x;
-			dist = HudCamera.ScreenToWorldPoint(new Vector3 (Screen.width/2+Screen.height/2, 0, 0)).x;
+			startingXPosition = HudCamera.ScreenToWorldPoint(new Vector3 (Screen.width/2-Screen.height/2, 0, 0)).x;
+			endingXPosition = HudCamera.ScreenToWorldPoint(new Vector3 (Screen.width/2+Screen.height/2, 0, 0)).x;
 		}
 		else
 		{
-			startingYPosition = HudCamera.ScreenToWorldPoint(new Vector3 (0, 0, 0)).x+0.15f;
-			dist = HudCamera.ScreenToWorldPoint(new Vector3 (Screen.width, 0, 0)).x-0.15f;
+			startingXPosition = HudCamera.ScreenToWorldPoint(new Vector3 (0, 0, 0)).x+0.15f;
+			endingXPosition = HudCamera.ScreenToWorldPoint(new Vector3 (Screen.width, 0, 0)).x-0.15f;
 		}
 			
 		// Divides by zero if buttonsArray is empty.
-		differenciaYPosition = (dist - startingYPosition) / buttonsArray.Length;
+		differenciaXPosition = (endingXPosition - startingXPosition) / buttonsArray.Length;
 		
 		for (int i = 0; i < buttonsArray.Length; i++)
 		{
-			buttonsArray[i].transform.position = new Vector3(startingYPosition + differenciaYPosition/2 + i*differenciaYPosition,buttonsArray[i].transform.position.y ,buttonsArray[i].transform.position.z);
+			buttonsArray[i].transform.position = new Vector3(startingXPosition + differenciaXPosition/2 + i*differenciaXPosition,buttonsArray[i].transform.position.y ,buttonsArray[i].transform.position.z);
 		}
 	}
 	
