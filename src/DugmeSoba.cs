@@ -30,9 +30,9 @@ public class DugmeSoba : MonoBehaviour {
 				particle.SetActive(true);
 			}
 		}
-		int pom=Mathf.RoundToInt(prog);
-		if(energijaText.text!=pom.ToString()+"%"){
-			energijaText.text=pom.ToString()+"%";
+		int procenat=Mathf.RoundToInt(prog);
+		if(energijaText.text!=procenat.ToString()+"%"){
+			energijaText.text=procenat.ToString()+"%";
 		}
         float yVec= 0.00768f * prog - 0.836f;
 

@@ -19,7 +19,7 @@ public class ShareScreen : MonoBehaviour
 	public Transform[] Buttons;
 	private int numberOfActiveButtons;
 	string rez2dKamera = string.Empty;
-	string sharePath=string.Empty, pom=string.Empty;
+	string sharePath=string.Empty, pressedButton=string.Empty;
 	
 	/*********************************************************************
 						UNITY SYSTEM FUNCTIONS
@@ -123,8 +123,8 @@ public class ShareScreen : MonoBehaviour
 			{
 				ClickOn(rez2dKamera2);
 			}
-			// Releases the animation on the object stored at press time (pom), not on the object
-			// under the pointer now.
+			// Releases the animation on the object stored at press time (pressedButton), not on the
+			// object under the pointer now.
 			ButtonAnim(rez2dKamera, 1);
 		}
 	}
@@ -348,17 +348,17 @@ public class ShareScreen : MonoBehaviour
 		if(on==0)
 		{
 			// Remembers the pressed name so the release call can reset the same Animator.
-			pom=arg;
-			if((GameObject.Find(pom))!=null &&(GameObject.Find(pom).GetComponent<Animator>())!=null)
+			pressedButton=arg;
+			if((GameObject.Find(pressedButton))!=null &&(GameObject.Find(pressedButton).GetComponent<Animator>())!=null)
 			{
-				GameObject.Find(pom).GetComponent<Animator>().SetBool("buttonPressed", true);
+				GameObject.Find(pressedButton).GetComponent<Animator>().SetBool("buttonPressed", true);
 			}
 		}
 		else
 		{
-			if((GameObject.Find(pom))!=null &&(GameObject.Find(pom).GetComponent<Animator>())!=null)
+			if((GameObject.Find(pressedButton))!=null &&(GameObject.Find(pressedButton).GetComponent<Animator>())!=null)
 			{
-				GameObject.Find(pom).GetComponent<Animator>().SetBool("buttonPressed", false);
+				GameObject.Find(pressedButton).GetComponent<Animator>().SetBool("buttonPressed", false);
 			}
 		}
 	}
